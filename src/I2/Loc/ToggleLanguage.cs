@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace I2.Loc
+{
+	public class ToggleLanguage : MonoBehaviour 
+	{
+		// Use this for initialization
+		void Start ()
+		{
+			// Runs after 3 s; test schedules itself again, so it repeats every 3 s.
+			Invoke ("test", 3);
+		}
+		
+		void test()
+		{
+			List<string> languages = LocalizationManager.GetAllLanguages ();
+			int n = languages.IndexOf (LocalizationManager.CurrentLanguage);
+			// An unknown current language picks the first; otherwise the next, wrapping, e.g.
+			// index 2 of 3 goes to 0.
+			if (n < 0)
+					n = 0;
+			else
+					n = (n + 1) % languages.Count;
+
+			Invoke ("test", 3);
+		}
+	}
+}

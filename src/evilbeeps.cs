@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class evilbeeps : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start ()
+	{}
+	
+	// Update is called once per frame
+	void Update()
+	{  }
+}

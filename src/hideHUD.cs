@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class hideHUD : MonoBehaviour 
+{
+
+	void Start () 
+	{
+		// Survives scene loads so H works in later scenes.
+		DontDestroyOnLoad(gameObject);
+	}
+
+	void ToggleHud()
+	{
+		foreach (Camera cam in Camera.allCameras)
+		if (cam.isOrthoGraphic)
+			cam.enabled = false;
+		// Needs a Canvas; FindObjectOfType returns null when there is none.
+		FindObjectOfType<Canvas>().enabled = false;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		if (Input.GetKeyDown(KeyCode.H))
+		{
+			ToggleHud();
+		}
+	}
+}
