@@ -148,6 +148,10 @@ namespace FakeXInput
    public enum PlayerIndex
    {
       // Summary:
+      //     No pad: a keyboard config.
+      Undefined = -1,
+      //
+      // Summary:
       //     Represents first player.
       One = 0,
       //
