@@ -68,6 +68,9 @@ public class destroy : MonoBehaviour {
 			}
 			
 			Destroy(other.gameObject);
+			// A floor checks whether it falls once one of its children is gone.
+			if(other.transform.parent != null)
+				other.transform.parent.gameObject.SendMessage("CheckFloor", SendMessageOptions.DontRequireReceiver);
 			
 			Rumble(0.1f);
 			

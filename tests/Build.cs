@@ -1,6 +1,7 @@
 // Builds the objects a scene would hold, from the game's classes, and starts each test on a
 // reset engine stand-in.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,11 +17,12 @@ public abstract class SceneTest
 
 public static class Build
 {
-	/// <summary>A body with a Rigidbody, four wheels (two turning) and an AheadCollider child.</summary>
+	/// <summary>A body with a Rigidbody, a collider, four wheels (two turning) and an AheadCollider child.</summary>
 	public static GameObject Body(string name)
 	{
 		GameObject bus = new GameObject(name);
 		bus.AddComponent<Rigidbody>();
+		bus.AddComponent<BoxCollider>();
 		bus.AddComponent<AudioSource>().clip = new AudioClip("engine", 2);
 		for (int i = 0; i < 4; i++)
 		{
@@ -40,6 +42,69 @@ public static class Build
 		drive d = bus.AddComponent<drive>();
 		d.AheadCollider = bus.transform.GetChild(4).gameObject;
 		return d;
+	}
+
+	/// <summary>A split-screen bus for a player whose camera reads the given control config.</summary>
+	public static mdrive1 SplitBus(int player, int config)
+	{
+		controllerSystem.SetPlayerConfig(player, config);
+		GameObject camera = new GameObject("camera" + player);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<controllerSystem>().PNumber = player;
+		camera.AddComponent<cam>();
+		GameObject bus = Body("bus" + player);
+		mdrive1 m = bus.AddComponent<mdrive1>();
+		m.mCam = camera.GetComponent<Camera>();
+		m.AheadCollider = bus.transform.GetChild(4).gameObject;
+		return m;
+	}
+
+	/// <summary>The bus's trigger in front, which breaks what it meets.</summary>
+	public static destroy Front(Component bus)
+	{
+		GameObject front = new GameObject("front");
+		front.AddComponent<BoxCollider>();
+		front.transform.parent = bus.transform;
+		return front.AddComponent<destroy>();
+	}
+
+	/// <summary>A prop with a renderer of its own material and a collider; kinematic null gives it no rigidbody.</summary>
+	public static Collider Prop(string name, string tag, bool? kinematic)
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.AddComponent<MeshRenderer>().material = new Material { name = name };
+		if (kinematic != null)
+			go.AddComponent<Rigidbody>().isKinematic = kinematic.Value;
+		return go.AddComponent<BoxCollider>();
+	}
+
+	/// <summary>The scene's effect collection; debris is active, the other effects wait inactive.</summary>
+	public static void Effects()
+	{
+		GameObject go = new GameObject("effects");
+		go.SetActive(false);
+		EffectCollection fx = go.AddComponent<EffectCollection>();
+		fx.brickExplosion = Effect("BrickExplosion", true);
+		fx.glassShatter = Effect("GlassShatter", false);
+		fx.mailExplosion = Effect("MailExplosion", false);
+		fx.dumpExplosion = Effect("DumpExplosion", false);
+		go.SetActive(true);
+	}
+
+	static GameObject Effect(string name, bool active)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<ParticleSystem>();
+		go.AddComponent<MeshRenderer>();
+		go.SetActive(active);
+		return go;
+	}
+
+	/// <summary>The active copies of an effect in the scene.</summary>
+	public static GameObject[] Copies(string name)
+	{
+		return Host.Scene.Where(o => o.name == name + "(Clone)" && o.activeSelf).ToArray();
 	}
 
 	public static cam MainCamera(Transform target)

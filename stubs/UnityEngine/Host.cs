@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
 		internal static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>(System.StringComparer.OrdinalIgnoreCase);
+		static readonly List<System.Action> contacts = new List<System.Action>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly HashSet<object> held = new HashSet<object>();
 		internal static HashSet<object> down = new HashSet<object>(), up = new HashSet<object>(), before = new HashSet<object>();
@@ -32,6 +33,7 @@ namespace UnityEngine
 			routines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			contacts.Clear();
 			resources.Clear();
 			axes.Clear();
 			held.Clear();
@@ -87,20 +89,21 @@ namespace UnityEngine
 					w.isGrounded = grounded;
 		}
 
-		public static void Trigger(Component receiver, Collider other) { Send(receiver, "OnTriggerEnter", other); }
-		public static void Collide(Component receiver, Collider other) { Send(receiver, "OnCollisionEnter", new Collision(other)); }
-		public static void CollideStay(Component receiver, Collider other) { Send(receiver, "OnCollisionStay", new Collision(other)); }
+		/// <summary>Contacts come in the next frame's physics step, after FixedUpdate, as the engine sends them.</summary>
+		public static void Trigger(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnTriggerEnter", other)); }
+		public static void Collide(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnCollisionEnter", new Collision(other))); }
+		public static void CollideStay(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnCollisionStay", new Collision(other))); }
 
 		static void Send(Component receiver, string message, object arg)
 		{
-			if (receiver.gameObject.live)
+			if (receiver != null && receiver.gameObject.live)
 				foreach (MonoBehaviour m in receiver.gameObject.components.OfType<MonoBehaviour>().ToArray())
 					m.Call(message, arg);
 		}
 
 		public static void Seconds(float seconds) { Step((int)System.Math.Round(seconds / Time.fixedDeltaTime)); }
 
-		/// <summary>Runs frames: a fixed step (when time runs), Update, coroutines and timers, then destroys and level loads.</summary>
+		/// <summary>Runs frames: a fixed step with its contacts (when time runs), Update, coroutines and timers, then destroys and level loads.</summary>
 		public static void Step(int frames = 1)
 		{
 			for (int i = 0; i < frames; i++)
@@ -118,6 +121,10 @@ namespace UnityEngine
 					Each("FixedUpdate");
 					foreach (Rigidbody r in Live().OfType<Rigidbody>())
 						r.Move();
+					System.Action[] now = contacts.ToArray();
+					contacts.Clear();
+					foreach (System.Action contact in now)
+						contact();
 					fixedStep++;
 					Resume(r => r.wait is WaitForFixedUpdate && r.step < fixedStep);
 					inFixed = false;
