@@ -12,6 +12,8 @@ public abstract class SceneTest
 	protected SceneTest()
 	{
 		Host.Reset();
+		fare.main = null;
+		bussounds.main = null;
 	}
 }
 

@@ -188,6 +188,7 @@ public class PowerTests : SceneTest
 	public void StickyBusTakesWhatItHitsAsAChildWithoutPhysics()
 	{
 		Scene(false);
+		Build.Fare();
 		stickybus s = bus.AddComponent<stickybus>();
 		Collider crate = Build.Prop("crate", "Untagged", false);
 		Collider wall = Build.Prop("wall", "Untagged", null);
