@@ -68,6 +68,7 @@ public class busSpawnPoint : MonoBehaviour {
 
         pCam.GetComponent<cam>().target = main.transform;
         main.GetComponent<mdrive1>().mCam = pCam;
+        main.GetComponent<mdrive1>().WaitToPlaceHat();
         minimap.main.AddToMap(n, main.transform);
 
         // Vehicle type 2 gets a camera follow distance of 22.

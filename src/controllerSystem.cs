@@ -114,10 +114,9 @@ public class controllerSystem : MonoBehaviour {
 
         isResetPressed = false;
 
-        // Checks PNumber 0 and 1 here, while Start treats PNumber as 1 to 4.
-        if (PNumber == 0)
+        if (configVal == 0)
             result = Input.GetKeyDown(KeyCode.RightShift);
-        else if (PNumber == 1)
+        else if (configVal == 1)
             result = Input.GetKeyDown(KeyCode.LeftShift);
         else if(pind!=PlayerIndex.Undefined)
         {

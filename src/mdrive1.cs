@@ -122,8 +122,6 @@ public class mdrive1 : MonoBehaviour {
 				
 				if (SoftTurn)
 				{
-					// Steering uses the player's controller, but the ground turn helper below
-					// still reads the shared Horizontal axis.
 					targetAngle = turnLimit * cSystem.HorizInput;
 					deltaAngle = targetAngle - wc.steerAngle;
 					
@@ -174,7 +172,7 @@ public class mdrive1 : MonoBehaviour {
 			{
 			float TurnHelperA = TurnHelper + turnHelpRate * MySpeed;
 			
-			rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(Input.GetAxis("Horizontal") * TurnHelperA * speed));
+			rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(cSystem.HorizInput * TurnHelperA * speed));
 			}
 			
 			if (counterweight)

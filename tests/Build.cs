@@ -12,6 +12,7 @@ public abstract class SceneTest
 	protected SceneTest()
 	{
 		Host.Reset();
+		FakeXInput.GamePad.Initialize();
 		fare.main = null;
 		bussounds.main = null;
 	}
