@@ -79,9 +79,14 @@ public class LobbyTests : SceneTest, IDisposable
 	{
 		InputDevice pad1 = Host.AttachPad(), pad2 = Host.AttachPad();
 		GamePad.Initialize();
+		new GameObject("choice").AddComponent<BusSelection>();
+		dmRound.scores = new[] { 1, 0, 0, 0 };
 		Host.Press(KeyCode.UpArrow);
 		Host.Step();
 		Lobby();
+		Assert.True(BusSelection.main == null);
+		Assert.Equal(new int[4], dmRound.scores);
+		Assert.Equal(-17.47f, Physics.gravity.y, 3);
 		Assert.False(slots[0].enabled);
 		Host.Release(KeyCode.UpArrow);
 		Host.Step();

@@ -68,16 +68,22 @@ namespace UnityEngine
 
 		public static void Set(InputControl control, float value) { control.Value = value; }
 
-		/// <summary>Registers an asset: it leaves the running scene, and Instantiate brings copies in.</summary>
+		/// <summary>
+		/// Registers an asset: it leaves the running scene, active, and Instantiate brings active copies in.
+		/// An object built inactive had no Awake yet, so its copies are the first to wake.
+		/// </summary>
 		public static void Register(string path, Object asset)
 		{
 			GameObject go = asset as GameObject;
 			if (go != null)
+			{
 				foreach (GameObject o in Tree(go))
 				{
 					o.asset = true;
 					objects.Remove(o);
 				}
+				go.activeFlag = true;
+			}
 			resources[path] = asset;
 		}
 
