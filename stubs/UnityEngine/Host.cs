@@ -26,9 +26,14 @@ namespace UnityEngine
 		/// <summary>The objects of the running scene.</summary>
 		public static IEnumerable<GameObject> Scene { get { return objects.Where(o => !o.destroyed).ToArray(); } }
 
-		/// <summary>Empties the scene and sets time, input, pads, resources and engine settings back.</summary>
+		/// <summary>Destroys the scene and sets time, input, pads, resources and engine settings back.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject o in objects)
+			{
+				o.destroyed = true;
+				o.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();

@@ -16,12 +16,13 @@ namespace I2.Loc
 		{
 			List<string> languages = LocalizationManager.GetAllLanguages ();
 			int n = languages.IndexOf (LocalizationManager.CurrentLanguage);
-			// An unknown current language picks the first; otherwise the next, wrapping, e.g.
-			// index 2 of 3 goes to 0.
+			// Switches to the next language, wrapping, e.g. index 2 of 3 goes to 0; an unknown
+			// current language switches to the first.
 			if (n < 0)
 					n = 0;
 			else
 					n = (n + 1) % languages.Count;
+			LocalizationManager.CurrentLanguage = languages[n];
 
 			Invoke ("test", 3);
 		}
