@@ -8,12 +8,12 @@ public static class HatSettings {
 	/// <summary>
 	/// Slot 0 is no hat and is always available.
 	/// </summary>
-	public static bool[] hats = new bool[50] {true,
-		false, false, false, false, false, false, false, false, false, false,
-		false, false, false, false, false, false, false, false, false, false,
-		false, false, false, false, false, false, false, false, false, false,
-		false, false, false, false, false, false, false, false, false, false,
-		false, false, false, false, false, false, false, false, false};
+	public static bool[] hats = new bool[50];
+	
+	static HatSettings()
+	{
+		hats[0] = true;
+	}
 	
 	/// <summary>
 	/// The hat chosen for each control config 0 to 5.

@@ -134,7 +134,7 @@ public class DeathmatchTests : SceneTest
 		Assert.Equal(3f, shown.transform.position.y);
 		Assert.NotNull(shown.transform.parent.GetComponent<IntroBusRot>());
 		Host.Seconds(0.5f);
-		Assert.True(shown.transform.eulerAngles.y > 1);
+		Assert.True(shown.transform.rotation.eulerAngles.y > 1);
 		Assert.Equal(new int[4], dmRound.scores);
 
 		Host.Press(KeyCode.W);

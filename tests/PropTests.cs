@@ -70,10 +70,10 @@ public class PropTests : SceneTest
 		smoke.enableEmission = false;
 		Host.Seconds(1.1f);
 
-		Assert.Equal(90f, door.transform.eulerAngles.y, 1);
+		Assert.Equal(90f, door.transform.rotation.eulerAngles.y, 1);
 		Assert.Equal(-1.1f, sinking.transform.position.y, 2);
 		Assert.Equal(-2f, weight.rigidbody.centerOfMass.y);
-		Assert.Equal(0f, pole.transform.eulerAngles.magnitude, 2);
+		Assert.Equal(0f, pole.transform.rotation.eulerAngles.magnitude, 2);
 		Assert.Equal(1f, rider.transform.forward.x, 3);
 		Assert.False(puff.GetComponent<ParticleSystem>().enableEmission);
 		Color c = opposite.GetComponent<SpriteRenderer>().color;

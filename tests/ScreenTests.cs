@@ -116,7 +116,7 @@ public class ScreenTests : SceneTest
 		Assert.Equal(-1f, view.transform.position.x, 3);
 		Host.Press(KeyCode.RightShift);
 		Host.Step(90);
-		Assert.Equal(90f, view.transform.eulerAngles.y, 1);
+		Assert.Equal(90f, view.transform.rotation.eulerAngles.y, 1);
 		Assert.Equal(-1f, view.transform.position.x, 3);
 	}
 }

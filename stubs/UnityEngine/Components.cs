@@ -12,19 +12,17 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
 		public bool isKinematic;
-		public float mass = 1;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		/// <summary>Changes velocity by force / mass x step.</summary>
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
+		/// <summary>Forces change velocity by force / mass x step, with a mass of 1.</summary>
+		public void AddRelativeForce(Vector3 force) { velocity += transform.TransformDirection(force) * Time.fixedDeltaTime; }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{
-			AddForce(force);
+			velocity += force * Time.fixedDeltaTime;
 			AddTorque(Vector3.Cross(position - transform.TransformPoint(centerOfMass), force));
 		}
 

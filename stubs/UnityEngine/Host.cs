@@ -103,7 +103,6 @@ namespace UnityEngine
 		/// <summary>Contacts come in the next frame's physics step, after FixedUpdate, as the engine sends them.</summary>
 		public static void Trigger(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnTriggerEnter", other)); }
 		public static void Collide(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnCollisionEnter", new Collision(other))); }
-		public static void CollideStay(Component receiver, Collider other) { contacts.Add(() => Send(receiver, "OnCollisionStay", new Collision(other))); }
 
 		static void Send(Component receiver, string message, object arg)
 		{

@@ -242,7 +242,5 @@ namespace UnityEngine
 
 		/// <summary>Excludes max, as Unity's integer Range does.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 }
