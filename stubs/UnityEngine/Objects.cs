@@ -188,8 +188,9 @@ namespace UnityEngine
 				if (enabledFlag == value)
 					return;
 				enabledFlag = value;
-				if (awoken && gameObject.live && this is MonoBehaviour)
-					((MonoBehaviour)(object)this).Call(value ? "OnEnable" : "OnDisable", null);
+				MonoBehaviour m = this as MonoBehaviour;
+				if (m != null && awoken && gameObject.live)
+					m.Call(value ? "OnEnable" : "OnDisable", null);
 			}
 		}
 	}
