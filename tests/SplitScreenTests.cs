@@ -47,6 +47,8 @@ public class SplitScreenTests : SceneTest
 		Assert.Equal(22f, c.fback);
 		Assert.Same(bus, one.playertag.target);
 		Assert.True(one.playertag.gameObject.activeSelf);
+		Host.Step();
+		Assert.Equal(bus.position.y + one.playertag.height, one.playertag.transform.position.y, 3);
 		Assert.Equal(bus.position.x, busAggregate.main.transform.position.x, 3);
 		Assert.Equal(bus.position.z * map.scale, map.transform.GetChild(0).localPosition.y, 3);
 		Assert.Equal(new[] { false, true }, bus.GetComponent<mdrive1>().hatter.transform.Cast<Transform>().Select(h => h.gameObject.activeSelf));
