@@ -77,7 +77,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return t; } }
 		public bool activeSelf { get { return activeFlag; } }
-		public bool activeInHierarchy { get { return activeFlag && !destroyed && (t.parentT == null || t.parentT.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeFlag && !destroyed && (t.parentT == null || t.parentT.gameObject.activeInHierarchy); } }
 
 		/// <summary>In the running scene and active: such an object gets its messages.</summary>
 		internal bool live { get { return !asset && activeInHierarchy; } }
@@ -301,7 +301,7 @@ namespace UnityEngine
 			return parentT == null ? r : parentT.TransformPoint(r);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = parentT == null ? p : parentT.InverseTransformPoint(p);
 			return Unscale(Quaternion.Inverse(localRotation) * (l - localPosition));
