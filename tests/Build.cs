@@ -137,6 +137,13 @@ public static class Build
 		return t;
 	}
 
+	public static GameObject Hidden(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
 	/// <summary>Adds a script to a new inactive object, disables it, then activates the object: as a scene holds a disabled script.</summary>
 	public static T Disabled<T>(string name) where T : MonoBehaviour
 	{

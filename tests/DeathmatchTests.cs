@@ -7,13 +7,6 @@ public class DeathmatchTests : SceneTest
 	dmRound round;
 	mdrive1[] buses;
 
-	static GameObject Hidden(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	void Scene(int players, params int[] scores)
 	{
 		Application.LoadLevel("arena");
@@ -23,12 +16,12 @@ public class DeathmatchTests : SceneTest
 		round = new GameObject("round").AddComponent<dmRound>();
 		round.winnerz = Build.Disabled<winui>("win");
 		new GameObject("text").AddComponent<TextMesh>().transform.parent = round.winnerz.transform;
-		round.goToResults = Hidden("results");
-		round.token = Hidden("token");
+		round.goToResults = Build.Hidden("results");
+		round.token = Build.Hidden("token");
 		round.token.transform.parent = new GameObject("hud").transform;
-		round.abutt = Hidden("abutt");
-		round.ebutt = Hidden("ebutt");
-		round.ctrlbutt = Hidden("ctrlbutt");
+		round.abutt = Build.Hidden("abutt");
+		round.ebutt = Build.Hidden("ebutt");
+		round.ctrlbutt = Build.Hidden("ctrlbutt");
 		buses = new mdrive1[players];
 		for (int i = 0; i < players; i++)
 		{

@@ -3,22 +3,15 @@ using Xunit;
 
 public class PropTests : SceneTest
 {
-	static GameObject Hidden(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	[Fact]
 	public void TheBankBlinksItsArrowThenSlidesOutShootingAndSnapsBack()
 	{
 		BankAnim bank = new GameObject("bank").AddComponent<BankAnim>();
 		Sprite normal = bank.gameObject.AddComponent<SpriteRenderer>().sprite = new Sprite();
 		bank.shootin = new Sprite();
-		bank.arrow = Hidden("arrow");
-		bank.button = Hidden("button");
-		bank.cashFlow = Hidden("cash");
+		bank.arrow = Build.Hidden("arrow");
+		bank.button = Build.Hidden("button");
+		bank.cashFlow = Build.Hidden("cash");
 		bank.transform.localPosition = new Vector3(1, 0, 0);
 		Host.Step();
 		Assert.True(bank.arrow.activeSelf && bank.button.activeSelf);
