@@ -36,7 +36,7 @@ public class FollowCams : MonoBehaviour {
 		// The integer Range excludes its upper bound, giving 0 to numCams - 1.
 		current = UnityEngine.Random.Range (0, numCams);
 		if (cams [current].target == null) {
-			numCams = current - 1;
+			numCams = current;
 			PickRandomCam ();
 		}
 	}

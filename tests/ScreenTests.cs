@@ -109,6 +109,20 @@ public class ScreenTests : SceneTest
 		cams[0].stationary = cams[1].stationary = true;
 		Host.Seconds(30);
 		Assert.Equal(50f, follow.transform.position.y);
+		cams = Enumerable.Range(0, 4).Select(i => new GameObject("c" + i).AddComponent<cam>()).ToArray();
+		foreach (cam c in cams) {
+			c.transform.position = new Vector3(0, System.Array.IndexOf(cams, c), 0);
+			c.stationary = true;
+			c.target = cams[0].transform;
+		}
+		follow = new GameObject("follow").AddComponent<FollowCams>();
+		follow.cams = cams;
+		for (int empty = 3; empty >= 2; empty--) {
+			cams[empty].target = null;
+			Host.Seconds(60);
+			float[] shown = Enumerable.Range(0, 24).Select(i => { Host.Seconds(5); return follow.transform.position.y; }).ToArray();
+			Assert.Equal(Enumerable.Range(0, empty).Select(i => (float)i), shown.Distinct().OrderBy(y => y));
+		}
 
 		fperson view = new GameObject("view").AddComponent<fperson>();
 		Host.SetAxis("Horizontal", 1);
