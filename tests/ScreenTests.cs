@@ -110,10 +110,10 @@ public class ScreenTests : SceneTest
 		Host.Seconds(30);
 		Assert.Equal(50f, follow.transform.position.y);
 		cams = Enumerable.Range(0, 4).Select(i => new GameObject("c" + i).AddComponent<cam>()).ToArray();
-		foreach (cam c in cams) {
-			c.transform.position = new Vector3(0, System.Array.IndexOf(cams, c), 0);
-			c.stationary = true;
-			c.target = cams[0].transform;
+		for (int i = 0; i < 4; i++) {
+			cams[i].transform.position = new Vector3(0, i, 0);
+			cams[i].stationary = true;
+			cams[i].target = cams[0].transform;
 		}
 		follow = new GameObject("follow").AddComponent<FollowCams>();
 		follow.cams = cams;
