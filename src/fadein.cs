@@ -36,7 +36,8 @@ public class fadein : MonoBehaviour {
 			
 			if(c.a >= 1)
 			{
-				activateOnDestroy.SetActive(true);
+				if(activateOnDestroy != null)
+					activateOnDestroy.SetActive(true);
 				enabled = false;
 				
 			}

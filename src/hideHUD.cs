@@ -14,8 +14,10 @@ public class hideHUD : MonoBehaviour
 		foreach (Camera cam in Camera.allCameras)
 		if (cam.isOrthoGraphic)
 			cam.enabled = false;
-		// Needs a Canvas; FindObjectOfType returns null when there is none.
-		FindObjectOfType<Canvas>().enabled = false;
+		// FindObjectOfType returns null in a scene with no Canvas.
+		Canvas canvas = FindObjectOfType<Canvas>();
+		if (canvas != null)
+			canvas.enabled = false;
 	}
 	
 	// Update is called once per frame

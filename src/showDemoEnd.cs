@@ -21,7 +21,7 @@ public class showDemoEnd : MonoBehaviour
 		text3.SetActive(true);
 		yield return new WaitForSeconds(1f);
 		while (!InputP.GetButtonDown("Jump"))
-			yield return new WaitForFixedUpdate();
+			yield return null;
 
 		bussounds.main.StopSong();
 		Application.LoadLevel("menuredo");
