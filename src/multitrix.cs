@@ -112,6 +112,7 @@ public class multitrix : MonoBehaviour {
 				combotime.text = string.Empty;
 				monie.text = string.Empty;
 				cash = 0;
+				didfirst = false;
 				f.AddFair (-1000);
 			} else if (idle > 20) {
 				bus.ResetPos ();
@@ -123,6 +124,7 @@ public class multitrix : MonoBehaviour {
 				combotime.text = string.Empty;
 				monie.text = string.Empty;
 				cash = 0;
+				didfirst = false;
 				f.AddFair (-1000);
 				idle = 0;
 			}
@@ -339,7 +341,6 @@ public class multitrix : MonoBehaviour {
 			}
 			cash+=speedbonus*150 * m * m ;
 			didfirst=true;
-			combo++;
 			y = y-m;
 			z = z -m;
 			if(m==1){
