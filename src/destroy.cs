@@ -112,11 +112,11 @@ public class destroy : MonoBehaviour {
 			// upper bound, so metal and wood use 1 to 3, and crash and rocks use 1 to 2.
 			if(other.tag == "metal")
 				bussounds.main.PlaySound(other.gameObject.tag + " " + Random.Range(1,4), other.transform.position, c);
-			if(other.tag == "wood")
+			else if(other.tag == "wood")
 				bussounds.main.PlaySound(other.gameObject.tag + " " + Random.Range(1,4), other.transform.position, c);
-			if(other.tag == "crash")
+			else if(other.tag == "crash")
 				bussounds.main.PlaySound(other.gameObject.tag + "" + Random.Range(1,3), other.transform.position, c);
-			if(other.tag == "rocks")
+			else if(other.tag == "rocks")
 				bussounds.main.PlaySound(other.gameObject.tag + "" + Random.Range(1,3), other.transform.position, c);
 			else
 				bussounds.main.PlaySound(other.gameObject.tag, other.transform.position, c);

@@ -18,8 +18,8 @@ public class fperson : MonoBehaviour {
 		}
 		else
 		{
-			transform.Translate(Input.GetAxis("Horizontal") * -transform.right);
-			transform.Translate(Input.GetAxis("Vertical") * -transform.forward);
+			transform.Translate(Input.GetAxis("Horizontal") * -Vector3.right);
+			transform.Translate(Input.GetAxis("Vertical") * -Vector3.forward);
 		}
 	}
 }

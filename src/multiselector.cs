@@ -69,8 +69,8 @@ public class multiselector : MonoBehaviour {
 			bussounds.main.PlaySound ("horn" + Random.Range(1,3));
 
 			choseBus = true;
-			// Index 11 is the "Question" entry. Confirming it swaps in a random bus from 0 to 10
-			// and rebuilds the model before the hat step.
+			// Index 11 is the "Question" entry. Confirming it swaps in a random unlocked bus from 0 to
+			// 10 and rebuilds the model before the hat step.
 			if (currentBus == 11) {
 				int a = UnityEngine.Random.Range (1, 11);
 				for (int i = a; i > 0; i--) {
@@ -78,7 +78,6 @@ public class multiselector : MonoBehaviour {
 						currentBus = (currentBus + 1) % 11;
 					} while (!ContentLocking.BussesUnlocked [currentBus]);
 				}
-				currentBus = UnityEngine.Random.Range (0, 11);
 				ReplaceBus ();
 				ChangeBusName ();
 			}

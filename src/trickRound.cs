@@ -40,9 +40,9 @@ public class trickRound : MonoBehaviour {
 					tie = true;
 				}
 			}
-			// A tied top score restarts the clock with ResetTime(0, 15) instead of ending the
-			// round.
-			if(tie){
+			// A tied top score, or no score above 0, restarts the clock with ResetTime(0, 15) instead
+			// of ending the round.
+			if(tie || winner == -1){
 				clock.ResetTime(0,15);
 			}
 			else{

@@ -442,8 +442,6 @@ public class tricks : MonoBehaviour {
 			if(r > 6) r = 6;
 			cash += speedbonus*150 * r * r;
 			didfirst = true;
-			// This combo increment is in addition to the one GetTrix makes.
-			combo++;
 			y -= r;
 			z -= r;
 			

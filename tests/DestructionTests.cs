@@ -15,7 +15,7 @@ public class DestructionTests : SceneTest
 		front = Build.Front(d);
 		f = Build.Fare();
 		Build.Effects();
-		sounds = Build.Sounds("rocks1", "rocks2", "metal 1", "metal 2", "metal 3", "CoinSound", "lavazone");
+		sounds = Build.Sounds("rocks1", "rocks2", "metal", "metal 1", "metal 2", "metal 3", "CoinSound", "lavazone");
 		Host.Step();
 	}
 
@@ -69,6 +69,7 @@ public class DestructionTests : SceneTest
 		Assert.False(mailbox.rigidbody.isKinematic);
 		Assert.Single(Build.Copies("MailExplosion"));
 		Assert.True(Build.Playing("metal 1") || Build.Playing("metal 2") || Build.Playing("metal 3"));
+		Assert.False(Build.Playing("metal"));
 		Host.Trigger(front, mailbox);
 		Host.Step();
 		Assert.Equal(5, f.Amount);

@@ -176,7 +176,7 @@ public class LobbyTests : SceneTest, IDisposable
 		Tap(KeyCode.LeftArrow);
 		Assert.Equal("Random Bus", slots[0].selector.busname.text);
 		Tap(KeyCode.UpArrow);
-		Assert.InRange(busSpawnPoint.Player1BusSelection, 0, 10);
+		Assert.Equal(0, busSpawnPoint.Player1BusSelection);
 		Assert.Equal("model" + busSpawnPoint.Player1BusSelection + "(Clone)", Model(0).name);
 	}
 

@@ -132,5 +132,8 @@ public class ScreenTests : SceneTest
 		Host.Step(90);
 		Assert.Equal(90f, view.transform.rotation.eulerAngles.y, 1);
 		Assert.Equal(-1f, view.transform.position.x, 3);
+		Host.Release(KeyCode.RightShift);
+		Host.Step();
+		Assert.Equal(1f, view.transform.position.z, 3);
 	}
 }

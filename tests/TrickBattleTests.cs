@@ -51,19 +51,27 @@ public class TrickBattleTests : SceneTest
 	{
 		Scene(2);
 		multitrix display = round.mtricks[0];
-		for (int i = 0; i < 6; i++)
+		Transform t = buses[0].transform;
+		for (int i = 0; i < 7; i++)
 		{
 			Host.Ground(buses[0], false);
-			buses[0].rigidbody.angularVelocity = buses[0].transform.forward * 2 * Mathf.PI;
+			// Six barrel rolls, then a half roll with a half spin: a sham.
+			buses[0].rigidbody.angularVelocity = i < 6 ? t.forward * 2 * Mathf.PI : (t.forward + t.up) * Mathf.PI;
 			Host.Seconds(1);
 			buses[0].rigidbody.angularVelocity = Vector3.zero;
 			Host.Ground(buses[0], true);
 			Host.Step();
+			if (i == 5)
+			{
+				Assert.Equal(5, display.GetComponent<TextMesh>().text.Split('\n').Count(l => l.EndsWith("BARREL ROLL")));
+				Assert.Equal("$3,600", display.monie.text);
+				Host.Seconds(1.6f);
+				Assert.Equal(6 * 600, display.f.Amount);
+			}
 		}
-		Assert.Equal(5, display.GetComponent<TextMesh>().text.Split('\n').Count(l => l.EndsWith("BARREL ROLL")));
-		Assert.Equal("$3,600", display.monie.text);
+		Assert.Equal("HALF SHAM\n", display.GetComponent<TextMesh>().text);
 		Host.Seconds(1.6f);
-		Assert.Equal(6 * 600, display.f.Amount);
+		Assert.Equal(6 * 600 + 750, display.f.Amount);
 		Assert.Equal(0, round.mtricks[1].f.Amount);
 		Assert.Equal(string.Empty, display.GetComponent<TextMesh>().text);
 	}
@@ -97,9 +105,11 @@ public class TrickBattleTests : SceneTest
 		Assert.Same(round.alttrick1, round.mtricks[0]);
 		Assert.True(round.alttrick2.gameObject.activeSelf && round.mtricks[2].gameObject.activeSelf);
 		Assert.Equal("0:03", round.clock.GetComponent<TextMesh>().text);
+		Host.Seconds(3.1f);
+		Assert.Equal("0:15", round.clock.GetComponent<TextMesh>().text);
 		round.mtricks[0].f.AddFair(700);
 		round.mtricks[1].f.AddFair(700);
-		Host.Seconds(3.1f);
+		Host.Seconds(15.1f);
 		Assert.Equal("0:15", round.clock.GetComponent<TextMesh>().text);
 		Assert.False(round.win.enabled);
 

@@ -28,5 +28,14 @@ public class TrickTests : SceneTest
 		// Half turns 2 on the roll axis: 2 x 2 x 5 x speed bonus 5, combo 1.
 		Assert.Equal(100, f.Amount);
 		Assert.Equal(string.Empty, t.GetComponent<TextMesh>().text);
+
+		Host.Ground(d, false);
+		d.rigidbody.angularVelocity = (d.transform.forward + d.transform.up) * Mathf.PI;
+		Host.Seconds(1);
+		d.rigidbody.angularVelocity = Vector3.zero;
+		Host.Ground(d, true);
+		Host.Seconds(1.6f);
+		// A half roll with a half spin is a half sham: 150 x speed bonus 5, combo 1.
+		Assert.Equal(100 + 750, f.Amount);
 	}
 }
