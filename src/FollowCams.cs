@@ -34,7 +34,7 @@ public class FollowCams : MonoBehaviour {
 	void PickRandomCam()
 	{
 		// The integer Range excludes its upper bound, giving 0 to numCams - 1.
-		current = UnityEngine.Random.Range (0, numCams);
+		current = Random.Range (0, numCams);
 		if (cams [current].target == null) {
 			numCams = current;
 			PickRandomCam ();

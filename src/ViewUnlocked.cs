@@ -30,7 +30,7 @@ public class ViewUnlocked : MonoBehaviour
 		ctr++;
 		// The prefab Resources/MultiSelect/<index> and busNames[index] must describe the same bus.
 		GameObject bus = Instantiate(Resources.Load("MultiSelect/" + index)) as GameObject;
-		bus.transform.parent = carParent;;
+		bus.transform.parent = carParent;
 		bus.transform.localPosition = Vector3.zero;
 		busMesh.text = LocalizationManager.GetTermTranslation(multiselector.busNames[index]);
 		carParent.localScale = Vector3.one*18f;

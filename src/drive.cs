@@ -104,7 +104,7 @@ public class drive : MonoBehaviour {
 		// Calling with zero still runs the decay, so rumble fades by fixedDeltaTime every step.
 		Rumble(0);
 		
-		float spd = (rigidbody.velocity).magnitude;
+		float spd = rigidbody.velocity.magnitude;
 		ArrayList WheelsArr = new ArrayList(GetComponentsInChildren<WheelCollider>());
 		// Assumed grounded until fewer than two wheel colliders report contact.
 		onGround = true;
@@ -258,7 +258,7 @@ public class drive : MonoBehaviour {
 			t.Rotate(Vector3.forward * spd);
 		}
 		
-		MySpeed = (rigidbody.velocity).magnitude;
+		MySpeed = rigidbody.velocity.magnitude;
 		
 		// Pitch is 1 at SpeedMin and rises 0.1 for every 20 units/s above it.
 		if (IsOnGround && controllingAudio)

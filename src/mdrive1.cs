@@ -102,7 +102,7 @@ public class mdrive1 : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		float spd = (rigidbody.velocity).magnitude;
+		float spd = rigidbody.velocity.magnitude;
 		ArrayList WheelsArr = new ArrayList(GetComponentsInChildren<WheelCollider>());
 		onGround = true;
 		
@@ -223,7 +223,7 @@ public class mdrive1 : MonoBehaviour {
 			t.Rotate(Vector3.forward * spd);
 		}
 		
-		MySpeed = (rigidbody.velocity).magnitude;
+		MySpeed = rigidbody.velocity.magnitude;
 		
 		if (IsOnGround)
 		audio.pitch = (MySpeed - SpeedMin)/200f + 1;

@@ -13,7 +13,7 @@ public class multilangQuit : MonoBehaviour
         {
                 // Kept so OnEnable can undo the French x-scale before another language is laid
                 // out.
-                this.origScale = tm.transform.localScale;
+                origScale = tm.transform.localScale;
         }
         void OnEnable()
         {

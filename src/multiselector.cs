@@ -56,8 +56,7 @@ public class multiselector : MonoBehaviour {
 			horiz = state.ThumbSticks.Left.X;
 		}
 
-		bool sel = false;
-		sel = SelInput ();
+		bool sel = SelInput ();
 		// Select only counts after the button has been seen released once, so the press that
 		// joined or confirmed a step does not also trigger the next step.
 		if (!releaseinit && !sel) {
@@ -72,7 +71,7 @@ public class multiselector : MonoBehaviour {
 			// Index 11 is the "Question" entry. Confirming it swaps in a random unlocked bus from 0 to
 			// 10 and rebuilds the model before the hat step.
 			if (currentBus == 11) {
-				int a = UnityEngine.Random.Range (1, 11);
+				int a = Random.Range (1, 11);
 				for (int i = a; i > 0; i--) {
 					do {
 						currentBus = (currentBus + 1) % 11;
@@ -316,7 +315,7 @@ public class multiselector : MonoBehaviour {
 			choseHat = false;
 			selected = false;
 			deselectv = true;
-			ParticleSystem p = base.GetComponentInChildren<ParticleSystem> ();
+			ParticleSystem p = GetComponentInChildren<ParticleSystem> ();
 			if (p != null) {
 				Destroy (p.gameObject);
 			}

@@ -28,7 +28,6 @@ public class multitrix : MonoBehaviour {
 	void Start () {
 		trickadds = new List<string> ();
 		drote = new Vector3 (0, 0, 0);
-		Quaternion v = Quaternion.identity;
 		maxrote = new Vector3 (0, 0, 0);
 		tm = GetComponent<TextMesh> ();
 
@@ -135,8 +134,7 @@ public class multitrix : MonoBehaviour {
 	/// space. maxrote keeps the largest magnitude seen per axis, sign included.
 	/// </summary>
 	void deltaAdd() {
-		Vector3 trx = Vector3.zero;
-		trx = (bus.transform.localRotation * Quaternion.Inverse(qOld)).eulerAngles;
+		Vector3 trx = (bus.transform.localRotation * Quaternion.Inverse(qOld)).eulerAngles;
 		if (trx.x < -180) {
 			trx.x += 360;
 		} else if (trx.x > 180) {
@@ -154,7 +152,7 @@ public class multitrix : MonoBehaviour {
 		}
 		trx = bus.transform.InverseTransformVector (trx);
 		
-		drote = drote + (trx);
+		drote += trx;
 		if (Mathf.Abs(drote.x) > Mathf.Abs(maxrote.x)) {
 			maxrote.x = drote.x;
 		}

@@ -34,7 +34,6 @@ public class tricks : MonoBehaviour {
 	
 	void Start () {
 		drote = new Vector3(0,0,0);
-		Quaternion q = Quaternion.identity;
 		maxrote = new Vector3(0,0,0);
 		
 		tm = GetComponent<TextMesh>();
