@@ -22,7 +22,7 @@ public class multiselector : MonoBehaviour {
 	bool choseBus;
 	bool choseHat;
 	bool releaseinit;
-	public FakeXInput.PlayerIndex pIn = (FakeXInput.PlayerIndex)(-1);
+	public FakeXInput.PlayerIndex pIn = FakeXInput.PlayerIndex.Undefined;
 	public GameObject arrows;
 	multisubmenu msub;
 	// Use this for initialization
@@ -152,7 +152,7 @@ public class multiselector : MonoBehaviour {
 							// Skips locked buses. At least one bus must be unlocked, or this loop
 							// never ends.
 							do {
-								currentBus = (currentBus + 1) % 12;
+								currentBus = (currentBus + 1) % NumBusses;
 							} while (!ContentLocking.BussesUnlocked [currentBus]);
 							ReplaceBus ();
 							ChangeBusName ();
