@@ -21,19 +21,19 @@ public class fakegrav : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		bool tv = false;
+		bool pressed = false;
 		
 		if (md == null)
 		{
-			tv = Input.GetButton("Jump");
+			pressed = Input.GetButton("Jump");
 			onGround = d.IsOnGround;
 		} else
 		{
-			tv = md.cSystem.isSpecialPressed;
+			pressed = md.cSystem.isSpecialPressed;
 			onGround = md.IsOnGround;	
 		}
 		
-		if (tv)
+		if (pressed)
 		{
 			if (hp > 0)
 			{

@@ -27,13 +27,13 @@ public class gravbus : MonoBehaviour {
 	
 	void FixedUpdate () {
 		
-		bool tv = false;
+		bool pressed = false;
 		bool ctrl = false;
 		
 		if (md == null)
 		{
 			// Single player reads InputP here, whereas fakegrav reads Input.
-			tv = InputP.GetButton("Jump");
+			pressed = InputP.GetButton("Jump");
 			onGround = d.IsOnGround;
 			ctrl = d.Controllable;
 		} else
@@ -41,12 +41,12 @@ public class gravbus : MonoBehaviour {
 			// cSystem can be null before the camera controller is found, so the button counts as
 			// unpressed.
 			if (md.cSystem != null)
-				tv = md.cSystem.isSpecialPressed;
+				pressed = md.cSystem.isSpecialPressed;
 			onGround = md.IsOnGround;
 			ctrl = md.Controllable;
 		}
 		
-		if (!onGround && tv)
+		if (!onGround && pressed)
 		{
 			if (hp > 0)
 			{

@@ -47,18 +47,18 @@ public class jukebox : MonoBehaviour {
 			
 		} else
 		{
-			bool tvar = false;
+			bool pressed = false;
 			
 			if (md != null)
 			{
 				if (md.cSystem != null)
-					tvar = md.cSystem.isSpecialPressed;
+					pressed = md.cSystem.isSpecialPressed;
 			} else
-				tvar = InputP.GetButton("Jump");
+				pressed = InputP.GetButton("Jump");
 			
 			// Needs the float to be inactive and time left, so one press starts it. Releasing does
 			// not stop it.
-			if (!floating && tvar && Time.timeScale != 0 && fFloat > 0)
+			if (!floating && pressed && Time.timeScale != 0 && fFloat > 0)
 			{
 				floating = true;
 				

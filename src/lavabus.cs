@@ -25,21 +25,21 @@ public class lavabus : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool tv = false;
+		bool pressed = false;
 		
 		if (d != null)
 		{
 			// While uncontrollable the cooldown is held at 0.1 s, so the blast cannot fire.
 			if (!d.Controllable) cooldown = 0.1f;
-			tv = InputP.GetButtonDown("Jump");
+			pressed = InputP.GetButtonDown("Jump");
 		} else if (md != null)
 		{
 			if (!md.Controllable) cooldown = 0.1f;
 			if (md.cSystem != null)
-				tv = md.cSystem.isSpecialPressed;
+				pressed = md.cSystem.isSpecialPressed;
 		} 
 		
-		if (cooldown <= 0 && tv && Time.timeScale != 0)
+		if (cooldown <= 0 && pressed && Time.timeScale != 0)
 		{
 			// Replaces the whole velocity, wiping forward speed, rather than adding to it.
 			rigidbody.velocity = transform.up*20;
