@@ -7,8 +7,8 @@ public class fare : MonoBehaviour {
 	/// </summary>
 	public static fare main;
 	public int Amount = 0;
-	private int damt = 0;
-	private int dlta = 2;
+	private int shown = 0;
+	private int step = 2;
 	public int speed = 1;
 	public string currency = string.Empty;
 	public int outOf = 0;
@@ -21,7 +21,7 @@ public class fare : MonoBehaviour {
 	
 	void Start () {
 		main = this;
-		damt = 0;
+		shown = 0;
 		tm = GetComponent<TextMesh>();
 		if(currency == string.Empty)
 		{
@@ -46,18 +46,18 @@ public class fare : MonoBehaviour {
 	void Update () {
 		if(!NoFare)
 		{
-			tm.text = string.Format(format, damt, outOf);
+			tm.text = string.Format(format, shown, outOf);
 			// The displayed value accelerates toward Amount: each frame it adds half the step and
 			// the step grows by speed. It snaps to Amount when it would overshoot.
-			if(damt + dlta < Amount)
+			if(shown + step < Amount)
 			{
-				damt += dlta/2;
-				dlta += speed;
+				shown += step/2;
+				step += speed;
 			}
 			else
 			{
-				damt = Amount;
-				dlta = 2;
+				shown = Amount;
+				step = 2;
 			}
 		}
 	}
