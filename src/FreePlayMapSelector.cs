@@ -5,7 +5,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 	private bool wait;
     private bool pressWait = true;
 
-    private float w2 = 0.5f;
+    private float startDelay = 0.5f;
 
 	public MapOption option;
 
@@ -18,8 +18,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The value comes from the "JHorizontal" axis.
-		float vertical = Input.GetAxis ("JHorizontal");
+		float horizontal = Input.GetAxis ("JHorizontal");
 
 		
 		int dir = 0;
@@ -38,13 +37,13 @@ public class FreePlayMapSelector : MonoBehaviour {
 
 		// Fires once past ±0.5 and rearms only when the stick is back inside ±0.3, so holding it
 		// moves just one map.
-		if (vertical > 0.5f && !hclick) {
+		if (horizontal > 0.5f && !hclick) {
 			dir = 1;
 			hclick = true;
-		} else if (vertical < -0.5f && !hclick) {
+		} else if (horizontal < -0.5f && !hclick) {
 			dir = -1;
 			hclick = true;
-		} else if (vertical > -0.3f && vertical < 0.3f && hclick) {
+		} else if (horizontal > -0.3f && horizontal < 0.3f && hclick) {
 			hclick = false;
 		}
 		
@@ -68,7 +67,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 		
 		
 		// No move for the first 0.5 s, and none while a slide is running (wait).
-		if (!wait && w2 <= 0) {
+		if (!wait && startDelay <= 0) {
             // Only now can Confirm load a map, so Jump in the first half second does nothing.
             pressWait = false;
             switch (dir) {
@@ -82,9 +81,9 @@ public class FreePlayMapSelector : MonoBehaviour {
 				break;
 				
 			}
-		} else if(w2 > 0)
+		} else if(startDelay > 0)
         {
-            w2 -= Time.deltaTime;
+            startDelay -= Time.deltaTime;
         }
 	}
 	
@@ -92,7 +91,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 	{
 		MapOption optemp = option;
 		
-		MapOption op2 = option;
+		MapOption oldOption = option;
 		
 		// Walks the ring until an unlocked world; the links must form a loop holding at least one
 		// unlocked world or this never ends.
@@ -121,7 +120,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 		while(option.transform.position.x < -150)
 		{
 			option.transform.Translate(500*Time.fixedDeltaTime,0,0);
-			op2.transform.Translate(500*Time.fixedDeltaTime,0,0);
+			oldOption.transform.Translate(500*Time.fixedDeltaTime,0,0);
 			yield return new WaitForFixedUpdate();
 		}
 		// The skybox swaps halfway, at -150.
@@ -130,20 +129,20 @@ public class FreePlayMapSelector : MonoBehaviour {
 		while(option.transform.position.x < 0)
 		{
 			option.transform.Translate(500*Time.fixedDeltaTime,0,0);
-			op2.transform.Translate(500*Time.fixedDeltaTime,0,0);
+			oldOption.transform.Translate(500*Time.fixedDeltaTime,0,0);
 			yield return new WaitForFixedUpdate();
 		}
 		
 		// The last step overshoots, so set exactly 0 before hiding the old map.
 		option.transform.position = Vector3.zero;
-		op2.gameObject.SetActive(false);
+		oldOption.gameObject.SetActive(false);
 		wait = false;
 		
 	}
 	
 	IEnumerator rightStage()
 	{
-		MapOption op2 = option;
+		MapOption oldOption = option;
 		
 		
 		MapOption optemp = option;
@@ -174,7 +173,7 @@ public class FreePlayMapSelector : MonoBehaviour {
 		while(option.transform.position.x > 150)
 		{
 			option.transform.Translate(-500*Time.fixedDeltaTime,0,0);
-			op2.transform.Translate(-500*Time.fixedDeltaTime,0,0);
+			oldOption.transform.Translate(-500*Time.fixedDeltaTime,0,0);
 			yield return new WaitForFixedUpdate();
 		}
 		
@@ -183,12 +182,12 @@ public class FreePlayMapSelector : MonoBehaviour {
 		while(option.transform.position.x > 0)
 		{
 			option.transform.Translate(-500*Time.fixedDeltaTime,0,0);
-			op2.transform.Translate(-500*Time.fixedDeltaTime,0,0);
+			oldOption.transform.Translate(-500*Time.fixedDeltaTime,0,0);
 			yield return new WaitForFixedUpdate();
 		}
 		
 		option.transform.position = Vector3.zero;
-		op2.gameObject.SetActive(false);
+		oldOption.gameObject.SetActive(false);
 		wait = false;
 		
 	}
