@@ -44,23 +44,23 @@ public class dmRound : MonoBehaviour {
         {
             // Screen aspect ratio, so four-player tokens sit at fixed horizontal fractions, e.g.
             // 16:9 gives x = ±16.4.
-            float camheight = Screen.width / (float)Screen.height;
+            float aspect = Screen.width / (float)Screen.height;
 
-            SpawnTokens(scores[0], new Vector2(camheight*-9.25f, 18.5f));
+            SpawnTokens(scores[0], new Vector2(aspect*-9.25f, 18.5f));
             SpawnPressIcon(busSpawnPoint.Player1BusSelection, controllerSystem.Player1Config,
-                new Vector2(camheight * -9.25f, 16f));
+                new Vector2(aspect * -9.25f, 16f));
 
-            SpawnTokens(scores[1], new Vector2(camheight * 9.25f, 18.5f));
+            SpawnTokens(scores[1], new Vector2(aspect * 9.25f, 18.5f));
             SpawnPressIcon(busSpawnPoint.Player2BusSelection, controllerSystem.Player2Config,
-                new Vector2(camheight * 9.25f, 16f));
+                new Vector2(aspect * 9.25f, 16f));
 
-            SpawnTokens(scores[2], new Vector2(camheight * -9.25f, -18.5f));
+            SpawnTokens(scores[2], new Vector2(aspect * -9.25f, -18.5f));
             SpawnPressIcon(busSpawnPoint.Player3BusSelection, controllerSystem.Player3Config,
-                new Vector2(camheight * -9.25f, -16f));
+                new Vector2(aspect * -9.25f, -16f));
 
-            SpawnTokens(scores[3], new Vector2(camheight * 9.25f, -18.5f));
+            SpawnTokens(scores[3], new Vector2(aspect * 9.25f, -18.5f));
             SpawnPressIcon(busSpawnPoint.Player4BusSelection, controllerSystem.Player4Config,
-                new Vector2(camheight * 9.25f, -16f));
+                new Vector2(aspect * 9.25f, -16f));
         }
     }
 
@@ -90,14 +90,14 @@ public class dmRound : MonoBehaviour {
         if(busSelection == 3 || (busSelection>=5 && busSelection<10))
         {
 
-            GameObject roide = ctrlbutt;
+            GameObject icon = ctrlbutt;
             // Config 0 shows the right-control icon, 1 the E icon, and gamepads the A icon.
             if (controlType == 1)
-                roide = ebutt;
+                icon = ebutt;
             else if (controlType > 1)
-                roide = abutt;
+                icon = abutt;
 
-            GameObject go = Instantiate(roide) as GameObject;
+            GameObject go = Instantiate(icon) as GameObject;
 
             go.transform.parent = token.transform.parent;
             go.transform.localPosition = new Vector3(pos.x, pos.y, token.transform.localPosition.z);
