@@ -6,7 +6,7 @@ public class multiExitInGame : MonoBehaviour
 {
 	public GameObject childEng;
 	public GameObject childMult;
-	private float n;
+	private float heldTime;
 	void Start () 
 	{
 		
@@ -18,20 +18,20 @@ public class multiExitInGame : MonoBehaviour
 		// go resets the timer and hides both prompts.
 		if(Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Backspace) || isBHeld(controllerSystem.Player1Config, 0) || isBHeld(controllerSystem.Player2Config, 1) || isBHeld(controllerSystem.Player3Config, 2) || isBHeld(controllerSystem.Player4Config, 3))
 		{
-			n += Time.deltaTime;
+			heldTime += Time.deltaTime;
 			if (LocalizationManager.CurrentLanguage == "English")
 				childEng.SetActive(true);
 			else
 				childMult.SetActive(true);
-			if (n>1.5f)
+			if (heldTime>1.5f)
 			{
-				n = 0;
+				heldTime = 0;
 				Application.LoadLevel("multimenu2");
 			}
 		}
 		else
 		{
-			n= 0;
+			heldTime= 0;
 			childEng.SetActive(false);
 			childMult.SetActive(false);
 		}
