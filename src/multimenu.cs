@@ -84,11 +84,11 @@ public class multimenu : MonoBehaviour {
         // At least two players are needed before moving on.
         if (currentPlayerRegistering > 1)
         {
-            bool su = true;
+            bool ready = true;
             // In single-vehicle mode one confirmation is enough, otherwise every joined player
             // must confirm.
             if (SingleBus)
-                su = false;
+                ready = false;
 
             for (int i = 0; i < 4; i++)
             {
@@ -98,19 +98,19 @@ public class multimenu : MonoBehaviour {
                 {
                     if (!submenus[i].confirmed)
                     {
-                        su = false;
+                        ready = false;
                     }
                 }
                 else
                 {
                     if (submenus[i].confirmed)
-                        su = true;
+                        ready = true;
                 }
             }
 
-            Debug.Log(su);
+            Debug.Log(ready);
 
-            if (su)
+            if (ready)
             {
                 if (SingleBus)
                     busSpawnPoint.MakePlayersSame();

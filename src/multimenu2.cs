@@ -130,10 +130,10 @@ public class multimenu2 : MonoBehaviour {
     /// </summary>
     public void Select()
     {
-        bool su = true;
+        bool ready = true;
         if (SingleBus)
         {
-            su = false;
+            ready = false;
         }
 
 
@@ -150,7 +150,7 @@ public class multimenu2 : MonoBehaviour {
         
         if (numconfirmed == currentPlayerRegistering && numconfirmed > 1)
         {
-            su = true;
+            ready = true;
             // With fewer than four, joined slots may have gaps, so they are renumbered from player
             // 1 in slot order; e.g. slots 0 and 2 become players 1 and 2.
             if (numconfirmed < 4)
@@ -172,11 +172,11 @@ public class multimenu2 : MonoBehaviour {
         }
         else
         {
-            su = false;
+            ready = false;
         }
 
-        Debug.Log(su);
-        if (su)
+        Debug.Log(ready);
+        if (ready)
         {
             if (SingleBus)
                 busSpawnPoint.MakePlayersSame();
