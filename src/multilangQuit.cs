@@ -39,49 +39,49 @@ public class multilangQuit : MonoBehaviour
         }
 
         /// <summary>
-        /// Offsets are hand-set per translation of "Hold to quit"; ybutt receives kbutt, and
-        /// English puts both buttons at the same spot.
+        /// Offsets are hand-set per translation of "Hold to quit"; English puts both buttons at the
+        /// same spot.
         /// </summary>
-        private void MoveButtonsLanguage(Transform bbutt, Transform ybutt)
+        private void MoveButtonsLanguage(Transform bbutt, Transform kbutt)
     {
                 string lang = LocalizationManager.CurrentLanguage;
 
                 if (lang == "English")
                 {
                         bbutt.localPosition = new Vector3(-15f, 0f, 0f);
-                        ybutt.localPosition = new Vector3(-15f, 0f, 0f);
+                        kbutt.localPosition = new Vector3(-15f, 0f, 0f);
                 }
                 else if (lang == "Russian")
                 {
                         bbutt.localPosition = new Vector3(11.5f, -1f, 0f);
-                        ybutt.localPosition = new Vector3(5.5f, -1.1f, 0f);
+                        kbutt.localPosition = new Vector3(5.5f, -1.1f, 0f);
                 }
                 else if (lang == "Spanish")
                 {
                         bbutt.localPosition = new Vector3(-12f, -1f, 0f);
-                        ybutt.localPosition = new Vector3(11f, .9f, 0f);
+                        kbutt.localPosition = new Vector3(11f, .9f, 0f);
                 }
                 else if (lang == "Polish")
                 {
                         bbutt.localPosition = new Vector3(13f, .8f, 0f);
-                        ybutt.localPosition = new Vector3(7f, .9f, 0f);
+                        kbutt.localPosition = new Vector3(7f, .9f, 0f);
                 }
                 else if (lang == "French")
                 {
                         // French alone narrows the text to an x scale of 0.26.
                         tm.transform.localScale = new Vector3(.26f, origScale.y, origScale.z);
                         bbutt.localPosition = new Vector3(12.5f, .8f, 0f);
-                        ybutt.localPosition = new Vector3(7f, .9f, 0f);
+                        kbutt.localPosition = new Vector3(7f, .9f, 0f);
                 }
                 else if (lang == "Portuguese")
                 {
                         bbutt.localPosition = new Vector3(10f, .8f, 0f);
-                        ybutt.localPosition = new Vector3(4.5f, .9f, 0f);
+                        kbutt.localPosition = new Vector3(4.5f, .9f, 0f);
                 }
                 else if (lang == "German")
                 {
                         bbutt.localPosition = new Vector3(13.7f, .8f, 0f);
-                        ybutt.localPosition = new Vector3(8f, .9f, 0f);
+                        kbutt.localPosition = new Vector3(8f, .9f, 0f);
                 }
        
     }
