@@ -78,7 +78,7 @@ public class multiPause : MonoBehaviour {
             // Gamepad configs 2 to 5 map to pad indices 0 to 3.
             int n = ControlType - 2;
              
-            FakeXInput. GamePadState gs = FakeXInput.GamePad.GetState((PlayerIndex)n);
+            FakeXInput.GamePadState gs = FakeXInput.GamePad.GetState((PlayerIndex)n);
 
            
             if (gs.Buttons.Start == FakeXInput.ButtonState.Pressed)

@@ -46,7 +46,7 @@ public class multimenu : MonoBehaviour {
             if (Input.GetKey(KeyCode.UpArrow)) qControls.Enqueue(0);
             if (Input.GetKey(KeyCode.W)) qControls.Enqueue(1);
 
-            GamePadState gs1 = FakeXInput. GamePad.GetState(PlayerIndex.One);
+            GamePadState gs1 = FakeXInput.GamePad.GetState(PlayerIndex.One);
             GamePadState gs2 = FakeXInput.GamePad.GetState(PlayerIndex.Two);
             GamePadState gs3 = FakeXInput.GamePad.GetState(PlayerIndex.Three);
             GamePadState gs4 = FakeXInput.GamePad.GetState(PlayerIndex.Four);
